@@ -210,9 +210,11 @@ public class PlayerHealth : MonoBehaviour
             fill.color = Color.red;
         }
 
-        // Runs every frame after the None check, so the second label always shows the number, 0.0
-        // when no best exists.
-        showTimer2.text = "Best:" + savedTime.ToString("F1");
+        // The second label shows the stored best once there is one.
+        if (savedTime != 0)
+        {
+            showTimer2.text = "Best:" + savedTime.ToString("F1");
+        }
 
 
 
