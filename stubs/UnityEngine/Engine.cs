@@ -19,7 +19,6 @@ namespace UnityEngine
         {
             Time.frameTime = dt;
             Input.NextFrame();
-            WakeAll();
             var behaviours = Object.FindObjectsOfType<Behaviour>();
             foreach (var b in behaviours)
             {

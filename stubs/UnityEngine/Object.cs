@@ -38,7 +38,7 @@ namespace UnityEngine
             var copy = original.Copy(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            Engine.WakeAll();
+            if (copy.activeInHierarchy) copy.Changed(true);
             return copy;
         }
 
@@ -94,7 +94,7 @@ namespace UnityEngine
             if (was != activeInHierarchy) Changed(value);
         }
 
-        void Changed(bool active)
+        internal void Changed(bool active)
         {
             foreach (var b in GetComponents<Behaviour>()) b.Activate(active);
             foreach (var child in transform.children.ToList())
