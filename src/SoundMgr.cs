@@ -41,7 +41,8 @@ public class SoundMgr : MonoBehaviour
         }
         else
         {
-            // With only1 set no track is turned on here, yet ranger is still used below.
+            // With only1 set the scene's first track plays as it is, so the toggle and pitch act on it.
+            ranger = 0;
             musicText[0].SetActive(true);
         }
         if (musicToggle)
@@ -100,8 +101,8 @@ public class SoundMgr : MonoBehaviour
             {
                 music[ranger].GetComponent<AudioSource>().pitch = 1f;
             }
-            // Music slows with slow motion but not during a full pause at time scale 0; the volume
-            // set here is never restored.
+            // Music slows and drops to half volume with slow motion, but not during a full pause at
+            // time scale 0; otherwise both are back to normal.
             if (Time.timeScale != 0 && Time.timeScale < 1f)
              {
                 music[ranger].GetComponent<AudioSource>().pitch = Time.timeScale;
@@ -110,6 +111,7 @@ public class SoundMgr : MonoBehaviour
              else
               {
                 music[ranger].GetComponent<AudioSource>().pitch = 1f;
+                music[ranger].GetComponent<AudioSource>().volume = 1f;
               }
         } 
 

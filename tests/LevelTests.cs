@@ -359,6 +359,19 @@ public class LevelTests
         Do("toggle MusicToggle on", "wait 0.02");
         Assert.Equal(0, PlayerPrefs.GetInt("music"));
 
+        // A scene variant with only1 (its default) plays its single track as it is; the toggle mutes that track.
+        var single = new GameObject("SingleTrack").AddComponent<AudioSource>();
+        var variant = new GameObject("SingleMusic");
+        variant.SetActive(false);
+        var only1 = variant.AddComponent<SoundMgr>();
+        only1.music = new[] { single.gameObject };
+        only1.musicText = new[] { new GameObject("SingleTitle") };
+        SetField(only1, "musicToggle", Get<Toggle>("MusicToggle"));
+        SetField(only1, "hasToggle", true);
+        variant.SetActive(true);
+        Do("toggle MusicToggle off", "wait 0.02");
+        Assert.True(single.mute);
+
         Do("load Level1");
         Kill("Enemy1");
         var music = Object.FindObjectsOfType<SoundMgr>().Single().music.Single(t => t.activeSelf).GetComponent<AudioSource>();
