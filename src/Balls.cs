@@ -19,11 +19,11 @@ public class Balls : MonoBehaviour
     void Update()
     {
         timer -= Time.deltaTime;
-        // The force is applied only on the first Update; after that the ball moves on its own
-        // momentum.
+        // The force is applied only on the first Update, over one fixed step whatever the frame
+        // time; after that the ball moves on its own momentum.
         if (!fire)
         {
-            rb.AddRelativeForce(Time.deltaTime * Vector3.forward * ballSpeed);
+            rb.AddRelativeForce(Time.fixedDeltaTime * Vector3.forward * ballSpeed);
             fire = true;
         }
        

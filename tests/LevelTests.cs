@@ -59,6 +59,7 @@ public class LevelTests
         Do("press Fire1", "wait 0.02");
         Assert.Equal(1, Count("ball(Clone)"));
         var ball = Find("ball(Clone)");
+        var launch = ball.GetComponent<Rigidbody>().velocity;
         Do("wait 0.5");
         Assert.True(ball.transform.position.z > 5f);
         Assert.Null(Find("ReadyIndicator"));
@@ -67,6 +68,12 @@ public class LevelTests
 
         Do("wait 1");
         Assert.Equal(0, Count("ball(Clone)"));
+
+        // A ball fired at another frame rate leaves at the same speed.
+        Do("press Fire1");
+        Engine.RunFrame(0.01f);
+        Engine.RunFrame(0.01f);
+        Assert.Equal(launch, Get<Rigidbody>("ball(Clone)").velocity);
     }
 
     [Fact]
