@@ -140,7 +140,7 @@ public class CarShooter : MonoBehaviour
         {
             transform.position = new Vector3(transform.position.x, transform.position.y + 1, transform.position.z);
             transform.rotation = new Quaternion(0, transform.rotation.y, 0, transform.rotation.w);
-            rb.angularVelocity = new Vector3(0, 0, 0);
+            rb.angularVelocity = Vector3.zero;
         }
         // Resetting starts the cooldown, so neither firing nor another reset works until timer
         // runs out.

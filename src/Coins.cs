@@ -39,7 +39,7 @@ public class Coins : MonoBehaviour
         // The saved total is reread every frame, so rewards written by other scripts show at once;
         // the write back stores the same value.
         coins = PlayerPrefs.GetInt("TotalCoins");
-        coinText.text = "" + "Coins: " + coins;
+        coinText.text = "Coins: " + coins;
         PlayerPrefs.SetInt("TotalCoins", coins);
     }
 }

@@ -15,17 +15,17 @@ public class Rotate : MonoBehaviour
         transform.Rotate(Vector3.up * Time.deltaTime * 80);
         if (carSize == 1)
         {
-            Camera.main.GetComponent<Camera>().fieldOfView = 62;
+            Camera.main.fieldOfView = 62;
         }
 
         if (carSize == 0)
         {
-            Camera.main.GetComponent<Camera>().fieldOfView = 55;
+            Camera.main.fieldOfView = 55;
         }
 
         if (carSize == 2)
         {
-            Camera.main.GetComponent<Camera>().fieldOfView = 70;
+            Camera.main.fieldOfView = 70;
         }
     }
 }

@@ -139,7 +139,7 @@ public class SelectColor : MonoBehaviour
     {
         if (useColor == true)
         {
-            carMaterial.materials[0].color = new Color32(201, 120, 00, 255);
+            carMaterial.materials[0].color = new Color32(201, 120, 0, 255);
             colorInt = 4;
             PlayerPrefs.SetInt(carString, colorInt);
         }

@@ -48,8 +48,8 @@ namespace UnityStandardAssets.Vehicles.Car
                
 
                 // Scale 0 hides the inactive mode indicator without disabling it.
-                notAuto.localScale = new Vector3(1f, 1f, 1f);
-                Auto.localScale = new Vector3(0, 0, 0);
+                notAuto.localScale = Vector3.one;
+                Auto.localScale = Vector3.zero;
 
                 // Manual: the vertical axis drives both throttle and footbrake; handbrake stays 0.
                 m_Car.Move(horizontal, vertical, vertical, 0f);
@@ -61,8 +61,8 @@ namespace UnityStandardAssets.Vehicles.Car
                 PlayerPrefs.SetInt("AutoAccel", 0);
                 
 
-                notAuto.localScale = new Vector3(0, 0, 0);
-                Auto.localScale = new Vector3(1f, 1f, 1f);
+                notAuto.localScale = Vector3.zero;
+                Auto.localScale = Vector3.one;
 
                 // Auto: throttle is held at full, and the vertical axis still feeds the footbrake.
                 m_Car.Move(horizontal, 1f, vertical, 0f);
