@@ -51,7 +51,7 @@ public class EnemyRespawner : MonoBehaviour
 
     public PlayerHealth player;
     [Range(0, 10)]
-    int ranger;
+    int slowRoll;
     bool slowTime = false;
     [SerializeField]
     float slowMagnitude;
@@ -67,12 +67,12 @@ public class EnemyRespawner : MonoBehaviour
     }
 
     public PrioritySlowMotion priority = PrioritySlowMotion.Always;
-    bool JUSTDOIT = true;
+    bool uncounted = true;
 
-    private float timerInt = 0.5f;
+    private float countTimer = 0.5f;
     [SerializeField]
     bool lessDaTime = true;
-    bool randomer = true;
+    bool rollPending = true;
     public Coins coinScript;
     bool getdaCoins = true;
 
@@ -103,20 +103,20 @@ public class EnemyRespawner : MonoBehaviour
     void FixedUpdate()
     {
        
-        // The roll happens once per death because of randomer. Random.Range with ints excludes the
+        // The roll happens once per death because of rollPending. Random.Range with ints excludes the
         // max, so High slows 1 time in 2, Medium 1 in 3, Low 1 in 4, and Always every time.
         if (priority == PrioritySlowMotion.High)
         {
             if (dead)
             {
-                if (randomer)
+                if (rollPending)
                 {
-                    ranger = Random.Range(0, 2);
+                    slowRoll = Random.Range(0, 2);
                     slowTime = true;
-                    randomer = false;
+                    rollPending = false;
                 }
 
-                if (ranger == 0)
+                if (slowRoll == 0)
                 {
                     SlowTime();
                 }
@@ -129,13 +129,13 @@ public class EnemyRespawner : MonoBehaviour
         {
             if (dead)
             {
-                if (randomer)
+                if (rollPending)
                 {
-                    ranger = Random.Range(0, 3);
+                    slowRoll = Random.Range(0, 3);
                     slowTime = true;
-                    randomer = false;
+                    rollPending = false;
                 }
-                if (ranger == 0)
+                if (slowRoll == 0)
                 {
                     SlowTime();
                 }
@@ -148,14 +148,14 @@ public class EnemyRespawner : MonoBehaviour
         {
             if (dead)
             {
-                if (randomer)
+                if (rollPending)
                 {
-                    ranger = Random.Range(0, 4);
+                    slowRoll = Random.Range(0, 4);
                     slowTime = true;
-                    randomer = false;
+                    rollPending = false;
                 }
 
-                if (ranger == 0)
+                if (slowRoll == 0)
                 {
                     SlowTime();
                 }
@@ -168,10 +168,10 @@ public class EnemyRespawner : MonoBehaviour
         {
             if (dead)
             {
-                if (randomer)
+                if (rollPending)
                 {
                     slowTime = true;
-                    randomer = false;
+                    rollPending = false;
                 }
                 SlowTime();
             }
@@ -184,11 +184,11 @@ public class EnemyRespawner : MonoBehaviour
             scaler.x = health * 0.01f;
             healther.transform.localScale = scaler;
         }
-        // The player's enemy count drops 0.5 s after death; JUSTDOIT makes it happen once.
-        if (timerInt <= 0 && JUSTDOIT)
+        // The player's enemy count drops 0.5 s after death; uncounted makes it happen once.
+        if (countTimer <= 0 && uncounted)
         {
             player.numberOfEnemies--;
-            JUSTDOIT = false;
+            uncounted = false;
         }
         if (timeDead <= 0)
         {
@@ -225,7 +225,7 @@ public class EnemyRespawner : MonoBehaviour
             // These countdowns only advance while health is at or below zero.
             timerBlast -= Time.deltaTime;
             timeDead -= Time.deltaTime;
-            timerInt -= Time.deltaTime;
+            countTimer -= Time.deltaTime;
         }
        
         // Every physics step during timerBlast adds another explosion impulse and a large roll

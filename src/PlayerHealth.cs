@@ -71,13 +71,13 @@ public class PlayerHealth : MonoBehaviour
 
     [SerializeField]
     private string carString;
-    float timerBlast = 0.1f;
-    bool timedead = true;
+    float audioTimer = 0.1f;
+    bool deathPending = true;
     float timer = 2f;
 
-    bool grounded;
+    bool terrainDamage;
 
-    private float metime = 1f;
+    private float blastTimer = 1f;
 
     public float velocitymag;
 
@@ -183,13 +183,13 @@ public class PlayerHealth : MonoBehaviour
 
         }
 
-        // Terrain hits only hurt when terrainStay is false, and grounded is cleared so each
+        // Terrain hits only hurt when terrainStay is false, and terrainDamage is cleared so each
         // contact is charged once.
-        if (grounded == true && terrainStay == false)
+        if (terrainDamage == true && terrainStay == false)
         {
 
             health -= (minusDecrement * (otherVel * 2 * (angle * angle * angle)) * 0.0000000006f);
-            grounded = false;
+            terrainDamage = false;
 
         }
 
@@ -318,13 +318,13 @@ public class PlayerHealth : MonoBehaviour
 
         }
 
-        // timedead makes Death run once; Death also clears it itself.
-        if (won == false && death == true && timedead == true)
+        // deathPending makes Death run once; Death also clears it itself.
+        if (won == false && death == true && deathPending == true)
         {
 
 
             Death();
-            timedead = false;
+            deathPending = false;
         }
 
         // Stored reversed, so the next collision measures the angle against where the car came
@@ -380,7 +380,7 @@ public class PlayerHealth : MonoBehaviour
                 angle = Vector3.Angle(targetDir, forward);
 
                 otherVel = other.relativeVelocity.sqrMagnitude;
-                grounded = true;
+                terrainDamage = true;
             }
 
             if (other.gameObject.tag == "E_ball")
@@ -428,11 +428,11 @@ public class PlayerHealth : MonoBehaviour
 
             // The car's own audio is cut about 2.1 seconds after the win, then the timer restarts
             // from 0 so it repeats.
-            timerBlast = timerBlast - Time.deltaTime;
-            if (timerBlast < -2f)
+            audioTimer = audioTimer - Time.deltaTime;
+            if (audioTimer < -2f)
             {
               GetComponent<AudioSource>().enabled = false;
-              timerBlast = 0f;
+              audioTimer = 0f;
             }
 
             wonPanel.SetActive(true);
@@ -449,19 +449,19 @@ public class PlayerHealth : MonoBehaviour
         {
             pauseButton.SetActive(false);
             pausePanel.SetActive(false);
-            // Unscaled time keeps this working if the time scale is zero; setting metime to -1
+            // Unscaled time keeps this working if the time scale is zero; setting blastTimer to -1
             // below stops the blast from firing again.
-            metime = metime - Time.unscaledDeltaTime;
-            if (metime > 0)
+            blastTimer = blastTimer - Time.unscaledDeltaTime;
+            if (blastTimer > 0)
             {
                 Instantiate(deathParticles, transform.position, Quaternion.identity);
 
                 rb.AddExplosionForce(999999f, transform.position, 999999999f, 5000f);
 
                 // Range with ints excludes the top, so this is 1 or 2: a random roll direction.
-                int randomer = Random.Range(1, 3);
+                int rollDirection = Random.Range(1, 3);
 
-                if (randomer == 1)
+                if (rollDirection == 1)
                 {
                     rb.AddRelativeTorque(Vector3.forward * 9999999f);
                 }
@@ -471,7 +471,7 @@ public class PlayerHealth : MonoBehaviour
                     rb.AddRelativeTorque(-Vector3.forward * 9999999f);
                 }
 
-                metime = -1f;
+                blastTimer = -1f;
             }
 
             GetComponent<CarController>().enabled = false;
@@ -493,7 +493,7 @@ public class PlayerHealth : MonoBehaviour
                     enemies[i].GetComponent<EnemyRespawner>().enabled = false;
                 }
             }
-            timedead = false;
+            deathPending = false;
         }
     }
 }
