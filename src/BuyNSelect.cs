@@ -33,7 +33,7 @@ public class BuyNSelect : MonoBehaviour
     float timertext = 2f;
     [SerializeField]
     GameObject ratePanel;
-    int i;
+    int rated;
 
     /// <summary>
     /// Coins and the selected car are read each time the panel is enabled; clearCar resets this car
@@ -41,7 +41,7 @@ public class BuyNSelect : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        i = PlayerPrefs.GetInt("rated");
+        rated = PlayerPrefs.GetInt("rated");
         if (clearCar)
         {
             PlayerPrefs.SetInt(carName, 0);
@@ -126,7 +126,7 @@ public class BuyNSelect : MonoBehaviour
             PlayerPrefs.SetInt("TotalCoins", coins);
             PlayerPrefs.SetInt(carName, 1);
             // The rate panel opens only if "rated" was 0 when the panel was enabled.
-            if (i == 0)
+            if (rated == 0)
             {
                 ratePanel.SetActive(true);
             }

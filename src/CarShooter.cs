@@ -24,14 +24,14 @@ public class CarShooter : MonoBehaviour
     bool bigCar;
     [SerializeField]
     bool smallCar;
-    bool doThis = false;
+    bool normalView = false;
     [SerializeField]
     bool okCar = true;
 
    // Start is called before the first frame update
    void Start()
     {
-       doThis = false;
+       normalView = false;
         rb = GetComponent<Rigidbody>();
     }
 
@@ -73,11 +73,11 @@ public class CarShooter : MonoBehaviour
             ResetCar();
         }
 
-        // doThis makes each camera switch happen once per change rather than every frame; it
+        // normalView makes each camera switch happen once per change rather than every frame; it
         // starts false, so the first normal-view frame sets the forward position.
         if(Input.GetButton("Fire2") || rearer.isOn)
         {
-            if (doThis)
+            if (normalView)
             {
                 if (!bigCar && okCar)
                 {
@@ -94,12 +94,12 @@ public class CarShooter : MonoBehaviour
                     Camera.main.transform.localPosition = new Vector3(Camera.main.transform.localPosition.x, Camera.main.transform.localPosition.y, 22f);
                 }
                 Camera.main.transform.localRotation = new Quaternion(0, 180, 0, Camera.main.transform.rotation.w);
-                doThis = false;
+                normalView = false;
             }
         }
         else
         {
-            if (!doThis)
+            if (!normalView)
             {
                 if (smallCar)
                 {
@@ -107,7 +107,7 @@ public class CarShooter : MonoBehaviour
                 }
                 Camera.main.transform.localPosition = new Vector3(Camera.main.transform.localPosition.x, Camera.main.transform.localPosition.y, -0.74f);
                 Camera.main.transform.localRotation = new Quaternion(0, 0, 0, Camera.main.transform.rotation.w);
-                doThis = true;
+                normalView = true;
             }
         }
     }

@@ -10,7 +10,7 @@ public class SoundMgr : MonoBehaviour
 
     public GameObject[] music;
     public GameObject[] musicText;
-    int ranger;
+    int track;
 
     [SerializeField]
     private Toggle musicToggle;
@@ -32,17 +32,17 @@ public class SoundMgr : MonoBehaviour
         soundToggle = PlayerPrefs.GetInt("music");
 
         //Chooses a random track to play from the music array.
-        ranger = Random.Range(0, 3);
+        track = Random.Range(0, 3);
 
         if (only1 == false)
         {
-            music[ranger].SetActive(true);
-            musicText[ranger].SetActive(true);
+            music[track].SetActive(true);
+            musicText[track].SetActive(true);
         }
         else
         {
             // With only1 set the scene's first track plays as it is, so the toggle and pitch act on it.
-            ranger = 0;
+            track = 0;
             musicText[0].SetActive(true);
         }
         if (musicToggle)
@@ -51,13 +51,13 @@ public class SoundMgr : MonoBehaviour
         if (soundToggle == 0)
         {
             musicToggle.isOn = true;
-            music[ranger].GetComponent<AudioSource>().mute = false;
+            music[track].GetComponent<AudioSource>().mute = false;
         }
 
         else if(soundToggle == 1 && musicToggle != null)
         {
             musicToggle.isOn = false;
-            music[ranger].GetComponent<AudioSource>().mute = true;
+            music[track].GetComponent<AudioSource>().mute = true;
         }
         }
 
@@ -72,7 +72,7 @@ public class SoundMgr : MonoBehaviour
         {
             if (only1 == false)
             {
-                musicText[ranger].SetActive(false);
+                musicText[track].SetActive(false);
             }
             else if (musicText[0] != null)
             {
@@ -85,33 +85,33 @@ public class SoundMgr : MonoBehaviour
             // Saved every frame so the toggle state carries into other scenes.
             if (musicToggle.isOn == false)
             {
-                music[ranger].GetComponent<AudioSource>().mute = true;
+                music[track].GetComponent<AudioSource>().mute = true;
                 PlayerPrefs.SetInt("music", 1);
             }
             else
             {
-                music[ranger].GetComponent<AudioSource>().mute = false;
+                music[track].GetComponent<AudioSource>().mute = false;
                 PlayerPrefs.SetInt("music", 0);
             }
             }
 
         if (changePitch == true)
         {
-            if(music[ranger].GetComponent<AudioSource>().pitch > 1f)
+            if(music[track].GetComponent<AudioSource>().pitch > 1f)
             {
-                music[ranger].GetComponent<AudioSource>().pitch = 1f;
+                music[track].GetComponent<AudioSource>().pitch = 1f;
             }
             // Music slows and drops to half volume with slow motion, but not during a full pause at
             // time scale 0; otherwise both are back to normal.
             if (Time.timeScale != 0 && Time.timeScale < 1f)
              {
-                music[ranger].GetComponent<AudioSource>().pitch = Time.timeScale;
-                music[ranger].GetComponent<AudioSource>().volume = 0.5f;
+                music[track].GetComponent<AudioSource>().pitch = Time.timeScale;
+                music[track].GetComponent<AudioSource>().volume = 0.5f;
              }
              else
               {
-                music[ranger].GetComponent<AudioSource>().pitch = 1f;
-                music[ranger].GetComponent<AudioSource>().volume = 1f;
+                music[track].GetComponent<AudioSource>().pitch = 1f;
+                music[track].GetComponent<AudioSource>().volume = 1f;
               }
         } 
 
